@@ -615,7 +615,8 @@ namespace CommonClass
             {
                 // Repeating "0000:" gives the text of the run with a colon after each group.
                 // Example: the run of five in "2001:0db8:0000:0000:0000:0000:0000:0001" is
-                // replaced by ":", giving "2001:0db8::0001".
+                // replaced by ":", giving "2001:0db8::0001". A run that starts the address has no
+                // colon before it, so it is replaced by "::", giving "::0001" or "::".
                 string ShortenBase = "0000:".Repeat(maxCount);
 
                 if (hasInteger)
@@ -627,7 +628,7 @@ namespace CommonClass
                 // The pattern holds only '0' and ':', neither special in a regex, so it matches
                 // literally. Only the first match is replaced.
                 System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex(ShortenBase);
-                shortenAddr = r.Replace(fullAddr, ":", 1);
+                shortenAddr = r.Replace(fullAddr, fullAddr.StartsWith(ShortenBase) ? "::" : ":", 1);
             }
             else
             {
@@ -650,8 +651,8 @@ namespace CommonClass
             {
 
                 // Takes the bits after Prefix with leading zeros removed, so no leading zero
-                // groups are shown.
-                string BinInterface = BinAddr.Substring(Prefix).TrimStart('0');
+                // groups are shown. All-zero (or no) bits leave "0".
+                string BinInterface = BinAddr.Substring(Prefix).TrimStart('0').PadLeft(1, '0');
                 // Up to 16 bits fit in one group, written in hex without leading zeros.
                 if (BinInterface.Length <= 16)
                 {

@@ -37,8 +37,8 @@ namespace CommonClass
             }
 
             // colCnt is one past the last written column, so borders and header colour are applied
-            // only when at least two columns were written.
-            if (colCnt > 2)
+            // when at least one column was written.
+            if (colCnt > 1)
             {
                 // Borders cover a fixed 5000 rows, whatever the row count.
                 wk1.Range(wk1.Cell(1, 1), wk1.Cell(5000, colCnt - 1))

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 
@@ -52,7 +53,7 @@ namespace CommonClass
         {
             var msglist = list.Select(c => c.ToString()).ToList();
 
-            return;
+            Trace.WriteLine(string.Join(", ", msglist));
         }
 
         /// <summary>
@@ -148,10 +149,13 @@ namespace CommonClass
 
             foreach (T val in list)
             {
+                List<string> msglist = new List<string>();
                 foreach (PropertyInfo fi in fiArr)
                 {
+                    msglist.Add(fi.Name + "=" + fi.GetValue(val));
                 }
 
+                Trace.WriteLine(row + ": " + string.Join(", ", msglist));
                 row += 1;
             }
         }
