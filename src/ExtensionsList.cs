@@ -65,13 +65,13 @@ namespace CommonClass
         public static bool SequenceEqualWithoutOrder(this List<string> list1, List<string> list2)
         {
             // nullチェック
-            if (list1.Null() || list2.Null()) return false;
+            if (list1 == null || list2 == null) return false;
 
             // 両方をソートする
-            list1.Sort();
-            // Both lists are sorted in place, so callers see their own lists reordered. Two empty
-            // lists give false.
-            list2.Sort();
+            // Sorted copies are compared, so the callers' lists keep their order. Two empty lists
+            // give true.
+            list1 = list1.OrderBy(c => c).ToList();
+            list2 = list2.OrderBy(c => c).ToList();
 
             // 同値判定をして返す
             return list1.SequenceEqual(list2);
@@ -88,14 +88,14 @@ namespace CommonClass
             if (list.Null()) { return; }
 
             // The property is looked up on the first element's runtime type and used for every
-            // element. Values are compared as ToString text, so "10" sorts before "9", and a null
-            // value makes ToString throw.
+            // element. Values are compared as values (numbers as numbers, strings as text), and a
+            // null value sorts first.
             PropertyInfo fs = list[0].GetType().GetProperty(Name);
             if (fs == null) { return; }
 
             list.Sort((a, b) =>
             {
-                return fs.GetValue(a).ToString().CompareTo(fs.GetValue(b).ToString());
+                return Comparer<object>.Default.Compare(fs.GetValue(a), fs.GetValue(b));
             });
         }
 
@@ -115,7 +115,7 @@ namespace CommonClass
             list.Sort((a, b) =>
             {
                 // a and b are swapped to give descending order.
-                return fs.GetValue(b).ToString().CompareTo(fs.GetValue(a).ToString());
+                return Comparer<object>.Default.Compare(fs.GetValue(b), fs.GetValue(a));
             });
         }
 
@@ -176,8 +176,9 @@ namespace CommonClass
 
         internal static int CompIp(CsIPv6seg a, CsIPv6seg b)
         {
-            // IsLower is also true for equal addresses, so equal items return 1 too.
-            if (a.IsLower(b))
+            // IsLower is also true for equal addresses, so b.IsUper(a) is used: it is true only
+            // when a is strictly lower, and equal items return 0.
+            if (b.IsUper(a))
             {
                 return 1;
             }

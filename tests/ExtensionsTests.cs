@@ -44,7 +44,7 @@ namespace CommonClass
         {
             Assert.True(new List<string> { "b", "a" }.SequenceEqualWithoutOrder(new List<string> { "a", "b" }));
             Assert.False(new List<string> { "a" }.SequenceEqualWithoutOrder(new List<string> { "a", "b" }));
-            Assert.False(new List<string>().SequenceEqualWithoutOrder(new List<string>()));
+            Assert.True(new List<string>().SequenceEqualWithoutOrder(new List<string>()));
 
             List<Item> items = new List<Item>();
             Item added = items.AddWithNewItem(typeof(Item));
@@ -59,6 +59,17 @@ namespace CommonClass
             Assert.Equal(new[] { "c", "b", "a" }, items.Select(c => c.Name));
             items.SortWithProperty("NoSuchProperty");
             Assert.Equal(new[] { "c", "b", "a" }, items.Select(c => c.Name));
+
+            // 数値は数値として、NULLは先頭に並ぶ
+            items[0].Num = 10;
+            items[1].Num = 9;
+            items[1].Name = null;
+            items.SortWithProperty("Num");
+            Assert.Equal(new[] { 0, 9, 10 }, items.Select(c => c.Num));
+            items.SortRevWithProperty("Num");
+            Assert.Equal(new[] { 10, 9, 0 }, items.Select(c => c.Num));
+            items.SortWithProperty("Name");
+            Assert.Equal(new[] { null, "a", "c" }, items.Select(c => c.Name));
         }
 
         [Fact]
