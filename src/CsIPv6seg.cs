@@ -215,15 +215,15 @@ namespace CommonClass
         public CsIPv6seg(string ipv6Addr, int ipv6Prefix)
         {
 
-            var ipv6Prefix1 = ipv6Prefix.ToString();
+            var ipv6PrefixStr = ipv6Prefix.ToString();
 
-            if (!CheckIP(ipv6Addr.ToLower(), ipv6Prefix1))
+            if (!CheckIP(ipv6Addr.ToLower(), ipv6PrefixStr))
             {
                 throw new FormatException();
             }
 
             FullAddr = GetFullAddr(ipv6Addr.ToLower());
-            PrefixStr = ipv6Prefix1;
+            PrefixStr = ipv6PrefixStr;
 
             BinAddr = GetBinAddr(FullAddr);
         }
@@ -243,10 +243,7 @@ namespace CommonClass
             }
 
             // Prefix 0 to 128 inclusive: 0 covers the whole address space, 128 a single address.
-            if ((0 <= ipv6Prefix.ParseEx(-1)) && (ipv6Prefix.ParseEx(-1) <= 128))
-            {
-            }
-            else
+            if (0 > ipv6Prefix.ParseEx(-1) || ipv6Prefix.ParseEx(-1) > 128)
             {
                 return false;
             }
@@ -526,23 +523,23 @@ namespace CommonClass
         /// <returns></returns>
         private static string GetOmittedAddress(string fullBlockStr)
         {
-            string[] ShortAddress = fullBlockStr.Split(':');
+            string[] blocks = fullBlockStr.Split(':');
 
 
-            for (int i = 0; i < ShortAddress.Count(); i++)
+            for (int i = 0; i < blocks.Count(); i++)
             {
                 // A zero group becomes "0" rather than being trimmed to nothing, which would read
                 // as "::".
-                if (ShortAddress[i] == "0000")
+                if (blocks[i] == "0000")
                 {
-                    ShortAddress[i] = "0";
+                    blocks[i] = "0";
                 }
-                else if (ShortAddress[i].NotNull())
+                else if (blocks[i].NotNull())
                 {
-                    ShortAddress[i] = ShortAddress[i].TrimStart('0');
+                    blocks[i] = blocks[i].TrimStart('0');
                 }
             }
-            return string.Join(":", ShortAddress);
+            return string.Join(":", blocks);
         }
 
         /// <summary>
@@ -569,45 +566,45 @@ namespace CommonClass
         /// <returns>省略されたIPv6アドレス</returns>
         private static string GetShortenBlock(string fullAddr)
         {
-            // wCount is the length of the current run of "0000" groups (-1 when not in a run).
+            // runCount is the length of the current run of "0000" groups (-1 when not in a run).
             // maxCount is the longest run closed so far.
-            string[] VToneIP = fullAddr.Split(':');
+            string[] blocks = fullAddr.Split(':');
 
-            bool hasInteger = false;
-            int wCount = -1;
+            bool runEndsAddress = false;
+            int runCount = -1;
             int maxCount = -1;
-            for (int i = 0; i < VToneIP.Count(); i++)
+            for (int i = 0; i < blocks.Count(); i++)
             {
-                if (VToneIP[i] == "0000")
+                if (blocks[i] == "0000")
                 {
-                    if (wCount == -1)
+                    if (runCount == -1)
                     {
 
-                        wCount = 1;
+                        runCount = 1;
                     }
                     else
                     {
 
-                        wCount++;
+                        runCount++;
                     }
                 }
                 else
                 {
                     // The strict comparison keeps the earliest of equally long runs.
-                    if (maxCount < wCount)
+                    if (maxCount < runCount)
                     {
-                        maxCount = wCount;
+                        maxCount = runCount;
                     }
-                    wCount = -1;
+                    runCount = -1;
                 }
             }
 
-            // A run that reaches the last group is only closed here. hasInteger marks that the
+            // A run that reaches the last group is only closed here. runEndsAddress marks that the
             // longest run ends the address.
-            if (maxCount < wCount)
+            if (maxCount < runCount)
             {
-                maxCount = wCount;
-                hasInteger = true;
+                maxCount = runCount;
+                runEndsAddress = true;
             }
 
             string shortenAddr = "";
@@ -619,7 +616,7 @@ namespace CommonClass
                 // colon before it, so it is replaced by "::", giving "::0001" or "::".
                 string ShortenBase = "0000:".Repeat(maxCount);
 
-                if (hasInteger)
+                if (runEndsAddress)
                 {
 
                     //正規表現を使うので、:を削っておく
@@ -633,7 +630,7 @@ namespace CommonClass
             else
             {
 
-                ///最長連続ブロックが無い場合は、そのまま
+                //最長連続ブロックが無い場合は、そのまま
                 shortenAddr = fullAddr;
             }
 
@@ -662,9 +659,9 @@ namespace CommonClass
                 {
                     // Longer IDs are cut into 16-bit pieces, each written as a hex group and
                     // joined with ':'.
-                    List<string> IPVFour = BinInterface.SplitWithNumRev(16);
-                    IPVFour.Reverse();
-                    _InterfaceIP = string.Join(":", IPVFour.Select(c => Convert.ToString(Convert.ToInt32(c, 2), 16)));
+                    List<string> interfaceBlocks = BinInterface.SplitWithNumRev(16);
+                    interfaceBlocks.Reverse();
+                    _InterfaceIP = string.Join(":", interfaceBlocks.Select(c => Convert.ToString(Convert.ToInt32(c, 2), 16)));
                 }
             }
             return _InterfaceIP;
@@ -680,10 +677,10 @@ namespace CommonClass
             // Both strings keep the first Prefix bits; the walk runs from the network towards the
             // all-ones last address.
             var binNetwork = BinAddr.Substring(0, Prefix).PadRight(128, '0');
-            var AddrAll = BinAddr.Substring(0, Prefix).PadRight(128, '1');
+            var binLastAddr = BinAddr.Substring(0, Prefix).PadRight(128, '1');
 
             // Adds one to the binary string: trailing '1's become '0' and the lowest '0' becomes
-            // '1'. It is only called while binNetwork differs from AddrAll, so a '0' is always
+            // '1'. It is only called while binNetwork differs from binLastAddr, so a '0' is always
             // found.
             string CreateNext()
             {
@@ -703,11 +700,11 @@ namespace CommonClass
             // Yields network+1 up to last-1 as 128-character binary strings, not hex. /128 and
             // /127 give nothing, and /126 gives two. The sequence is lazy, and a /64 has 2^64 - 2
             // items, so callers must stop early; Count() runs it to the end.
-            while (AddrAll != binNetwork)
+            while (binLastAddr != binNetwork)
             {
                 binNetwork = CreateNext();
 
-                if (AddrAll == binNetwork)
+                if (binLastAddr == binNetwork)
                 {
 
                     yield break;
