@@ -54,8 +54,7 @@ namespace CommonClass
                 // All 2^(32 - Len) addresses are built in memory; Len 24 gives 256 entries.
                 for (uint i = 0; i < Math.Pow(2, 32 - Len); i++)
                 {
-                    uint swk = nw10 + i;
-                    string str = GetAddrFromUint(swk);
+                    string str = GetAddrFromUint(nw10 + i);
                     // An address that fails validation comes back null and is left out, so the
                     // list can be shorter than the count.
                     if (!str.isNull())
@@ -82,8 +81,7 @@ namespace CommonClass
                 // Len 24 gives 254 entries; Len 31 and 32 give none.
                 for (uint i = 1; i < Math.Pow(2, 32 - Len) - 1; i++)
                 {
-                    uint swk = nw10 + i;
-                    string str = GetAddrFromUint(swk);
+                    string str = GetAddrFromUint(nw10 + i);
                     if (!str.isNull())
                     {
                         IPlist.Add(str);
@@ -221,13 +219,13 @@ namespace CommonClass
         /// <returns></returns>
         public static bool CheckIP(string Address, int Len)
         {
-            /// IPアドレスの判定
+            // IPアドレスの判定
             if (!CCF.CheckIsValidIPaddr(Address))
             {
                 return false;
             }
 
-            /// キャストの判定
+            // プレフィックスの判定
             if (0 > Len || Len > 32)
             {
                 return false;
@@ -246,7 +244,7 @@ namespace CommonClass
         {
             int work;
 
-            /// キャストの判定
+            // キャストの判定
             if (int.TryParse(Len, out work))
             {
                 if (CheckIP(Address, work))
@@ -417,14 +415,14 @@ namespace CommonClass
         /// <returns></returns>
         private uint GetMin()
         {
-            string spServer = GetNetworkAddrToBinaryNumber();
-            if (spServer == null)
+            string networkBin = GetNetworkAddrToBinaryNumber();
+            if (networkBin == null)
             {
                 // An invalid Addr or Len gives 0, the same value as network 0.0.0.0.
                 return 0;
             }
 
-            return Convert.ToUInt32(spServer.Substring(0, Len).PadRight(32, '0'), 2);
+            return Convert.ToUInt32(networkBin.Substring(0, Len).PadRight(32, '0'), 2);
         }
 
         /// <summary>
@@ -433,14 +431,14 @@ namespace CommonClass
         /// <returns></returns>
         private uint GetMax()
         {
-            string spServer = GetNetworkAddrToBinaryNumber();
-            if (spServer == null)
+            string networkBin = GetNetworkAddrToBinaryNumber();
+            if (networkBin == null)
             {
                 // An invalid Addr or Len gives 0 here as well.
                 return 0;
             }
 
-            return Convert.ToUInt32(spServer.Substring(0, Len).PadRight(32, '1'), 2);
+            return Convert.ToUInt32(networkBin.Substring(0, Len).PadRight(32, '1'), 2);
         }
 
         /// <summary>
@@ -459,10 +457,9 @@ namespace CommonClass
                 return null;
             }
 
-            string[] spServerAddrToBinaryNumber1 =
+            string[] octetBins =
                 Addr.Split('.').Select(c => Convert.ToString(int.Parse(c), 2).PadLeft(8, '0')).ToArray();
-            string spServerAddrToBinaryNumber2 = string.Join("", spServerAddrToBinaryNumber1);
-            return spServerAddrToBinaryNumber2;
+            return string.Join("", octetBins);
         }
 
         /// <summary>
@@ -477,10 +474,9 @@ namespace CommonClass
                 return null;
             }
 
-            var subnetwk1 = "".PadLeft(len, '0').PadRight(32, '1').SplitWithNum(8).Select(c => Convert.ToInt32(c, 2)).ToList();
-            var subnetwk2 = string.Join(".", subnetwk1);
+            var wildCardOctets = "".PadLeft(len, '0').PadRight(32, '1').SplitWithNum(8).Select(c => Convert.ToInt32(c, 2)).ToList();
 
-            return subnetwk2;
+            return string.Join(".", wildCardOctets);
         }
     }
 }
