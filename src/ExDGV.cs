@@ -12,7 +12,7 @@ namespace CommonClass
         /// </summary>
         public static void Export(this DataGridView dgv, XLWorkbook WB, string SheetName)
         {
-            var wk1 = WB.Worksheets.Add(SheetName);
+            var sheet = WB.Worksheets.Add(SheetName);
 
             // colCnt is the next sheet column and moves only for written columns, so skipped
             // columns leave no gap. Cells are still read by the grid index i.
@@ -28,10 +28,10 @@ namespace CommonClass
                     continue;
                 }
 
-                wk1.Cell(1, colCnt).Value = dgv.Columns[i].HeaderText;
+                sheet.Cell(1, colCnt).Value = dgv.Columns[i].HeaderText;
                 for (int j = 0; j < dgv.Rows.Count; j++)
                 {
-                    wk1.Cell(j + 2, colCnt).Value = dgv.Rows[j].Cells[i].Value;
+                    sheet.Cell(j + 2, colCnt).Value = dgv.Rows[j].Cells[i].Value;
                 }
                 colCnt += 1;
             }
@@ -41,21 +41,21 @@ namespace CommonClass
             if (colCnt > 1)
             {
                 // Borders cover a fixed 5000 rows, whatever the row count.
-                wk1.Range(wk1.Cell(1, 1), wk1.Cell(5000, colCnt - 1))
+                sheet.Range(sheet.Cell(1, 1), sheet.Cell(5000, colCnt - 1))
                     .Style.Border.SetTopBorder(XLBorderStyleValues.Thin)
                     .Border.SetBottomBorder(XLBorderStyleValues.Thin)
                     .Border.SetLeftBorder(XLBorderStyleValues.Thin)
                     .Border.SetRightBorder(XLBorderStyleValues.Thin);
 
                 // ヘッダーを紺色にする
-                wk1.Range(wk1.Cell(1, 1), wk1.Cell(1, colCnt - 1))
+                sheet.Range(sheet.Cell(1, 1), sheet.Cell(1, colCnt - 1))
                     .Style.Fill.BackgroundColor = XLColor.FromArgb(15, 36, 62);
-                wk1.Range(wk1.Cell(1, 1), wk1.Cell(1, colCnt - 1))
+                sheet.Range(sheet.Cell(1, 1), sheet.Cell(1, colCnt - 1))
                     .Style.Font.FontColor = XLColor.White;
             }
 
             // Widths are fitted after all values are in place.
-            wk1.ColumnsUsed().AdjustToContents();
+            sheet.ColumnsUsed().AdjustToContents();
         }
     }
 }

@@ -90,12 +90,12 @@ namespace CommonClass
             // The property is looked up on the first element's runtime type and used for every
             // element. Values are compared as values (numbers as numbers, strings as text), and a
             // null value sorts first.
-            PropertyInfo fs = list[0].GetType().GetProperty(Name);
-            if (fs == null) { return; }
+            PropertyInfo property = list[0].GetType().GetProperty(Name);
+            if (property == null) { return; }
 
             list.Sort((a, b) =>
             {
-                return Comparer<object>.Default.Compare(fs.GetValue(a), fs.GetValue(b));
+                return Comparer<object>.Default.Compare(property.GetValue(a), property.GetValue(b));
             });
         }
 
@@ -109,13 +109,13 @@ namespace CommonClass
         {
             if (list.Null()) { return; }
 
-            PropertyInfo fs = list[0].GetType().GetProperty(Name);
-            if (fs == null) { return; }
+            PropertyInfo property = list[0].GetType().GetProperty(Name);
+            if (property == null) { return; }
 
             list.Sort((a, b) =>
             {
                 // a and b are swapped to give descending order.
-                return Comparer<object>.Default.Compare(fs.GetValue(b), fs.GetValue(a));
+                return Comparer<object>.Default.Compare(property.GetValue(b), property.GetValue(a));
             });
         }
 
@@ -144,15 +144,15 @@ namespace CommonClass
         /// <param name="list"></param>
         public static void DebugAllData<T>(this List<T> list)
         {
-            PropertyInfo[] fiArr = typeof(T).GetProperties();
+            PropertyInfo[] properties = typeof(T).GetProperties();
             int row = 1;
 
             foreach (T val in list)
             {
                 List<string> msglist = new List<string>();
-                foreach (PropertyInfo fi in fiArr)
+                foreach (PropertyInfo property in properties)
                 {
-                    msglist.Add(fi.Name + "=" + fi.GetValue(val));
+                    msglist.Add(property.Name + "=" + property.GetValue(val));
                 }
 
                 Trace.WriteLine(row + ": " + string.Join(", ", msglist));
