@@ -331,14 +331,14 @@ namespace CommonClass
             string CompTarget = v6seg.FullAddr.Replace(":", "");
             for (int i = 0; i < CompBase.Length; i++)
             {
-                long wk1 = Convert.ToInt64(CompBase.Substring(i, 1), 16);
-                long wk2 = Convert.ToInt64(CompTarget.Substring(i, 1), 16);
+                long baseDigit = Convert.ToInt64(CompBase.Substring(i, 1), 16);
+                long targetDigit = Convert.ToInt64(CompTarget.Substring(i, 1), 16);
 
-                if (wk1 > wk2)
+                if (baseDigit > targetDigit)
                 {
                     return false;
                 }
-                else if (wk1 < wk2)
+                else if (baseDigit < targetDigit)
                 {
                     return true;
                 }
